@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Puzzle_1 : MonoBehaviour
+{
+    public GameObject door;
+    public GameObject switchy;
+    public GameObject switchy_Alt;
+    private int leverturned;
+    Puzzle_1_Door switchOn;
+
+    void Start()
+    {
+        switchOn =door.GetComponent<Puzzle_1_Door>();
+    }
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        // Each entry by either player counts again, so stepping on one lever twice adds two.
+        if (other.gameObject.CompareTag("Player_1") || other.gameObject.CompareTag("Player_2"))
+        {
+            switchOn.switchTurnOn();
+            Debug.Log("++");
+            switchy.gameObject.SetActive(false);
+            switchy_Alt.gameObject.SetActive(true);
+        }
+    }
+
+    void Update()
+    {
+
+    }
+}
