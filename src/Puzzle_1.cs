@@ -16,9 +16,10 @@ public class Puzzle_1 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Each entry by either player counts again, so stepping on one lever twice adds two.
-        if (other.gameObject.CompareTag("Player_1") || other.gameObject.CompareTag("Player_2"))
+        // Each lever counts once.
+        if (leverturned == 0 && (other.gameObject.CompareTag("Player_1") || other.gameObject.CompareTag("Player_2")))
         {
+            leverturned++;
             switchOn.switchTurnOn();
             Debug.Log("++");
             switchy.gameObject.SetActive(false);

@@ -106,7 +106,6 @@ public class Rigidbody : Component
 
 public class Collider : Component
 {
-    public float size = 1;
 }
 
 public class MonoBehaviour : Component
@@ -142,7 +141,7 @@ public static class PlayerLoop
         {
             foreach (Collider b in colliders.SkipWhile(b => b != a).Skip(1))
             {
-                if (Vector3.Distance(a.transform.position, b.transform.position) >= (a.size + b.size) / 2)
+                if (Vector3.Distance(a.transform.position, b.transform.position) >= 1)
                     touching.Remove((a, b));
                 else if (touching.Add((a, b)))
                 {

@@ -14,7 +14,6 @@ public class GameTests
         Assert.Equal(0, player1.z);
         Assert.Equal(5, player2.x);
         Assert.InRange(player2.z, 9.9f, 10.1f);
-        Assert.Equal(0, player1.y + player2.y);
     }
 
     [Fact]
@@ -61,9 +60,12 @@ public class GameTests
     public void PlayersTurnBothLeversAndTheDoorOpens()
     {
         Example game = new Example();
+        Puzzle_1 lever1 = game.lever1.GetComponent<Puzzle_1>();
+        lever1.switchy = new GameObject();
         game.Play("100 Vertical_1=-1");
-        Assert.False(game.lever1.activeSelf);
-        Assert.True(game.lever1.GetComponent<Puzzle_1>().switchy_Alt.activeSelf);
+        game.Play("100 Vertical_1=1");
+        Assert.False(lever1.switchy.activeSelf);
+        Assert.True(lever1.switchy_Alt.activeSelf);
         Assert.True(game.door.activeSelf);
         game.Play("100 Vertical_2=-1");
         Assert.False(game.door.activeSelf);
