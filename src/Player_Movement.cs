@@ -78,7 +78,7 @@ public class Player_Movement : MonoBehaviour
 
         yield return new WaitForSeconds(despawnWait);
 
-        player.gameObject.SetActive(false);
+        player.SetActive(false);
 
         // The tag decides which AI flag is cleared; a second trigger entry starts another Dead
         // coroutine and notifies twice.

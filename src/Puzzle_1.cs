@@ -22,8 +22,8 @@ public class Puzzle_1 : MonoBehaviour
             leverturned++;
             switchOn.switchTurnOn();
             Debug.Log("++");
-            switchy.gameObject.SetActive(false);
-            switchy_Alt.gameObject.SetActive(true);
+            switchy.SetActive(false);
+            switchy_Alt.SetActive(true);
         }
     }
 

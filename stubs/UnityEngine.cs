@@ -70,7 +70,6 @@ public class GameObject
         AddComponent<Transform>();
         PlayerLoop.objects.Add(this);
     }
-    public GameObject gameObject => this;
     public Transform transform => GetComponent<Transform>();
     public bool CompareTag(string tag) => this.tag == tag;
     public void SetActive(bool value) => activeSelf = value;
