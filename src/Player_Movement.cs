@@ -17,14 +17,14 @@ public class Player_Movement : MonoBehaviour
     public Boundary boundary;
 
     private Rigidbody rb;
-    private Marine_Horror_AI death;
+    private Marine_Horror_AI monsterAI;
 
     private bool alive = true;
 
     void Start() 
     {
         rb = GetComponent<Rigidbody>();
-        death = Marine_Horror.GetComponent<Marine_Horror_AI>(); //gets AI component
+        monsterAI = Marine_Horror.GetComponent<Marine_Horror_AI>(); //gets AI component
     }
 
     void FixedUpdate() 
@@ -85,13 +85,13 @@ public class Player_Movement : MonoBehaviour
         if (gameObject.tag == "Player_1") 
         {
             Debug.Log("eating player 1");
-            death.Player_1_Dead();
+            monsterAI.Player_1_Dead();
            
         }
         if (gameObject.tag == "Player_2") 
         {
             Debug.Log("eating player 2");
-            death.Player_2_Dead();
+            monsterAI.Player_2_Dead();
        
         }
     }

@@ -6,11 +6,11 @@ public class Puzzle_1 : MonoBehaviour
     public GameObject switchy;
     public GameObject switchy_Alt;
     private int leverturned;
-    Puzzle_1_Door switchOn;
+    Puzzle_1_Door puzzleDoor;
 
     void Start()
     {
-        switchOn =door.GetComponent<Puzzle_1_Door>();
+        puzzleDoor =door.GetComponent<Puzzle_1_Door>();
     }
 
 
@@ -20,7 +20,7 @@ public class Puzzle_1 : MonoBehaviour
         if (leverturned == 0 && (other.gameObject.CompareTag("Player_1") || other.gameObject.CompareTag("Player_2")))
         {
             leverturned++;
-            switchOn.switchTurnOn();
+            puzzleDoor.switchTurnOn();
             Debug.Log("++");
             switchy.SetActive(false);
             switchy_Alt.SetActive(true);
