@@ -30,28 +30,26 @@ public class Marine_Horror_AI : MonoBehaviour
 
     void Update() // Pursues player
     {
-        {
-            if (player1Alive){player1Distance = Vector3.Distance(targetPlayer1.position, transform.position);}
-            if(player2Alive){player2Distance = Vector3.Distance(targetPlayer2.position, transform.position);}
-            // Distances keep their last value, so a target is dropped only when the other player
-            // is strictly closer and inside attackDistance; equal distances change nothing.
-            if(player1Distance < attackDistance && player1Distance < player2Distance)
-            {player2Aggro = false; player1Aggro = true;}
-            if (player2Distance < attackDistance && player2Distance < player1Distance)
-            {player1Aggro = false; player2Aggro = true;}
+        if (player1Alive){player1Distance = Vector3.Distance(targetPlayer1.position, transform.position);}
+        if(player2Alive){player2Distance = Vector3.Distance(targetPlayer2.position, transform.position);}
+        // Distances keep their last value, so a target is dropped only when the other player
+        // is strictly closer and inside attackDistance; equal distances change nothing.
+        if(player1Distance < attackDistance && player1Distance < player2Distance)
+        {player2Aggro = false; player1Aggro = true;}
+        if (player2Distance < attackDistance && player2Distance < player1Distance)
+        {player1Aggro = false; player2Aggro = true;}
 
-            // Aggro stays set after a player leaves range, so the chase never ends on its own;
-            // only the other player coming closer switches it.
-            if (player1Aggro) 
-            {
-                transform.LookAt(targetPlayer1);
-                transform.position = Vector3.MoveTowards(transform.position, targetPlayer1.position, speed * Time.deltaTime);
-            }
-            if(player2Aggro)
-            {                                  
-                transform.LookAt(targetPlayer2);
-                transform.position = Vector3.MoveTowards(transform.position, targetPlayer2.position, speed * Time.deltaTime);
-            }
+        // Aggro stays set after a player leaves range, so the chase never ends on its own;
+        // only the other player coming closer switches it.
+        if (player1Aggro) 
+        {
+            transform.LookAt(targetPlayer1);
+            transform.position = Vector3.MoveTowards(transform.position, targetPlayer1.position, speed * Time.deltaTime);
+        }
+        if(player2Aggro)
+        {                                  
+            transform.LookAt(targetPlayer2);
+            transform.position = Vector3.MoveTowards(transform.position, targetPlayer2.position, speed * Time.deltaTime);
         }
     }
 
